@@ -1,0 +1,10 @@
+namespace Light.LightEngine.Shell
+{
+    public class Source : Light.LightEngine.Logic.CoreSource
+    {
+        public override void Update()
+        {
+            
+        }
+    }
+}

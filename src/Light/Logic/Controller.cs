@@ -1,0 +1,14 @@
+using VelraRio;
+using Light.Logic.Abstract;
+using Microsoft.Xna.Framework;
+using Plugin.InAppBilling;
+
+namespace Light.Logic
+{
+    class Controller
+    {
+        public Controller()
+        {
+        }
+    }
+}

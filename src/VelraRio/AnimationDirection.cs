@@ -1,0 +1,11 @@
+/*
+ * Chooses whether an animation runs forward, Directly, or Back.
+ */
+namespace VelraRio
+{
+    public enum AnimationDirection
+    {
+        Directly,
+        Back
+    }
+}

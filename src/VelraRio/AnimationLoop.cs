@@ -1,0 +1,12 @@
+/*
+ * Loop modes for an animation: Circle, Trigger or None.
+ */
+namespace VelraRio
+{
+    public enum AnimationLoop
+    {
+        Circle,
+        Trigger,
+        None
+    }
+}

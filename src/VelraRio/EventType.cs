@@ -1,0 +1,14 @@
+/*
+ * Pointer event kinds: click, press down, release and move.
+ */
+namespace VelraRio
+{
+    public enum EventType
+    {
+        Click,
+        Down,
+
+        Up,
+        Move
+    }
+}
