@@ -238,4 +238,14 @@ public static class LocalizedResources
         new LocalizedString(
             "Расскажите о своем достижении через",
             "Share you achievement using");
+
+    public static readonly LocalizedString SendFeedback =
+        new LocalizedString(
+            "Написать отзыв",
+            "Send feedback");
+
+    public static readonly LocalizedString RateGame =
+        new LocalizedString(
+            "Оценить игру",
+            "Rate the game");
 }

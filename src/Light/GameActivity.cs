@@ -7,7 +7,6 @@ using Android.Content.PM;
 using Android.Graphics;
 using Android.OS;
 using Android.Runtime;
-using Android.Support.V4.App;
 using Android.Views;
 using Android.Widget;
 
@@ -56,8 +55,6 @@ namespace Light
 			SetContentView (main_class.Services.GetService<View> ());
 
 
-			main_class.Run ();
-
 			Light.DataServices.Statistics.SendAndForget();
 
 			try
@@ -65,7 +62,8 @@ namespace Light
 				InitializeServices();
 			}
 			catch {}
-		
+
+			main_class.Run ();
 		}
 
 		static bool IsFirstActivityShow = true;
@@ -103,14 +101,24 @@ namespace Light
 			}
 		}
 
-		public static async System.Threading.Tasks.Task<DataSynchronization.SyncStatus> TrySync()
+		public static async System.Threading.Tasks.Task<SyncStatus> TrySync()
 		{
 			if (helper == null)
 			{
-				return DataSynchronization.SyncStatus.Error;
+				return SyncStatus.Error;
 			}
 
 			return await DataSynchronization.TrySync(helper);
+		}
+
+		public static void OpenStore()
+		{
+			LightGame.Shared.AppShared.Instance.OpenStore();
+		}
+
+		public static void StartFeedbackActivity()
+		{
+			MainActivity.StartActivity(typeof(Light.NativeUI.FeedbackActivity));
 		}
 
 		protected bool IsAppInstalled(string packageName)
@@ -125,7 +133,7 @@ namespace Light
 		public static void ShareFacebook(int pack_index, int? level_index = null)
 		{
 			string url = "http://share.example/lighthouse/download.php?";
-			url += string.Format("&lang={0}", ResourceReader.GetLocale());
+			url += string.Format("&lang={0}", ResourceReader.GetStringLocale());
 			url += string.Format("&pack={0}", pack_index + 1);
 			if (level_index != null)
 				url += string.Format("&level={0}", level_index + 1);

@@ -7,7 +7,6 @@
  */
 using System;
 using System.Security.Cryptography;
-using PCLCrypto;
 
 namespace VelraRio
 {
@@ -64,7 +63,7 @@ namespace VelraRio
 			time = timestamp.ToString();
 			// For data "abc" at time 1000, the input is "abc1000" followed by the salt. It is
 			// hashed, and the hash is hashed again.
-			secretKey = Hash.Create(Hash.Create(dataString + Hash.GetUnixTime() + salt));
+			secretKey = Hash.Create(Hash.Create(dataString + timestamp + salt));
 			return new CustomHash { hash = secretKey, time = time };
 		}
 

@@ -67,7 +67,7 @@ namespace VelraRio
         /// give n-1 segments. Each segment's colour is scaled by its start point's alpha, so the
         /// last point's alpha is never used. Fewer than two points draw nothing.
         /// </summary>
-        private static void DrawPoints(SpriteBatch spriteBatch, Vector2 position, List<EllipseFragment> points, Color color, float thickness)
+        private static void DrawPoints(this SpriteBatch spriteBatch, Vector2 position, List<EllipseFragment> points, Color color, float thickness)
         {
             if (points.Count < 2) { return; }
             for (var i = 1; i < points.Count; i++)

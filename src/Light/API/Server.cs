@@ -10,7 +10,7 @@ using System.Collections.Generic;
 using System.Text;
 using System.Threading.Tasks;
 using System.Xml.Linq;
-using Light.Shared.Helpers;
+using VelraRio;
 using Light.API.Exceptions;
 using static System.String;
 
@@ -121,7 +121,7 @@ namespace Light.API
         /// <summary>
         /// Method names are appended straight after it, so it has to end with a slash.
         /// </summary>
-        public static string HOST = "https://game-api.example/";
+        public static string HOST = Environment.GetEnvironmentVariable("LIGHT_SERVER_HOST") ?? "https://game-api.example/";
 
         /// <summary>
         /// Encodes the UTF-8 bytes as Base64; e.g. "ab" becomes "YWI=".

@@ -5,8 +5,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 
 using VelraRio;
-using VelraRio.Drawing;
-using VelraRio.Drawing.Transitional;
 using VelraRio.Controls;
 
 using Light.Logic;

@@ -146,7 +146,7 @@ namespace Light.Controls
 			if (this.IsLevelCompleted)
 				return;
 			
-			this.Animation.lightbulb_coloring.AnimationDirection = this.Animation.lightbulb_glower.AnimationDirection = VelraRio.AnimationDirection.Forward;
+			this.Animation.lightbulb_coloring.AnimationDirection = this.Animation.lightbulb_glower.AnimationDirection = VelraRio.AnimationDirection.Directly;
 
 			this.Animation.lightbulb_coloring.Play ();
 			this.Animation.lightbulb_glower.Play ();

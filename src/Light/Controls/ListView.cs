@@ -31,9 +31,9 @@ namespace Light.Controls
         private void Items_CollectionChanged(object sender, System.Collections.Specialized.NotifyCollectionChangedEventArgs e)
         {
             // Only the changed items are added or removed; the other children stay as they are.
-            foreach (var item in e.NewItemsNotNull())
+            foreach (DisplayObject item in e.NewItemsNotNull())
                 container.AddChild(item);
-            foreach (var item in e.OldItemsNotNull())
+            foreach (DisplayObject item in e.OldItemsNotNull())
                 container.RemoveChild(item);
         }
 

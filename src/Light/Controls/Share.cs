@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 using VelraRio;
-using VelraRio.Drawing;
-using VelraRio.Drawing.Transitional;
-using VelraRio.Animations.ParticleSystem;
 using VelraRio.Controls;
 
 using Light.Logic;
@@ -57,7 +54,7 @@ namespace Light.Controls
 
 		void Share_Click (object sender, InputEventArgs eventArgs)
 		{
-			Activity1.ShareFacebook (PackIndex, LevelsIndex);
+			GameActivity.ShareFacebook (PackIndex, LevelsIndex);
 		}
 
 		public void Update()

@@ -1,5 +1,4 @@
 using VelraRio;
-using Light.Drawing.Abstract;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

@@ -1,7 +1,6 @@
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using VelraRio;
-using Light.Systems;
 
 namespace Light.Drawing
 {

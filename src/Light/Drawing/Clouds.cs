@@ -56,7 +56,7 @@ namespace Light.Drawing
 			c.movieClip.ScaleX = c.movieClip.ScaleY = VelraRio.Tools.Rand.Get(CloudMinScale, CloudMaxScale);
 			c.speed = VelraRio.Tools.Rand.Get(CloudsMinSpeed, CloudsMaxSpeed);
 
-			if(Tools.Rand.Get(0, 2) == 0)
+			if(VelraRio.Tools.Rand.Get(0, 2) == 0)
 			{
 				c.movieClip.Position.X = startX;
 				c.movieClip.Position.Y = startY;
@@ -69,8 +69,8 @@ namespace Light.Drawing
 				c.speed *= -1;
 			}
 
-			c.movieClip.Position.Y += Tools.Rand.Get(-35, 35);
-			if(Tools.Rand.Get(0, 2) == 0)
+			c.movieClip.Position.Y += VelraRio.Tools.Rand.Get(-35, 35);
+			if(VelraRio.Tools.Rand.Get(0, 2) == 0)
 			{
 				back.Add(c);
 			}
@@ -85,7 +85,7 @@ namespace Light.Drawing
 
 		int GetTimerDealy()
 		{
-			return Tools.Rand.Get(700, 2000);
+			return VelraRio.Tools.Rand.Get(700, 2000);
 		}
 
 		public void Update()

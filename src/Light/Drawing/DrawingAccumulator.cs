@@ -1,6 +1,4 @@
 using VelraRio;
-using Light.Drawing.Abstract;
-using Light.Scripts.Scripts;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

@@ -1,6 +1,5 @@
 using VelraRio;
 using Microsoft.Xna.Framework;
-using Light.Drawing.Abstract;
 
 namespace Light.Drawing
 {

@@ -1,6 +1,5 @@
 using VelraRio;
 using VelraRio.Controls;
-using Light.Systems;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

@@ -3,7 +3,6 @@ using Microsoft.Xna.Framework.Input.Touch;
 using Microsoft.Xna.Framework.Graphics;
 using VelraRio;
 using VelraRio.Controls;
-using Light.Systems;
 
 namespace Light.Drawing
 {

@@ -1,6 +1,5 @@
 using VelraRio;
 using VelraRio.Sounds;
-using Light.Systems;
 
 namespace Light.Drawing
 {

@@ -1,5 +1,4 @@
 using VelraRio;
-using Light.Systems;
 
 namespace Light.Drawing
 {

@@ -1,7 +1,6 @@
 using VelraRio;
 using VelraRio.Controls;
 using Microsoft.Xna.Framework.Graphics;
-using Light.Systems;
 
 namespace Light.Drawing
 {

@@ -2,7 +2,6 @@ using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using VelraRio;
 using Light.Logic;
-using Light.Systems;
 
 namespace Light.Drawing
 {

@@ -1,6 +1,5 @@
 using VelraRio;
 using Microsoft.Xna.Framework.Graphics;
-using Light.Systems;
 
 namespace Light.Drawing
 {

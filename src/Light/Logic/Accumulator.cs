@@ -5,8 +5,6 @@ using Light.Drawing;
 using VelraRio;
 using Light.LightEngine.Logic;
 using Light.Logic.Abstract;
-using VelraRio.EventManager;
-using VelraRio.Graphics;
 using VelraRio.Controls;
 
 namespace Light.Logic

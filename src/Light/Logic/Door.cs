@@ -2,9 +2,7 @@ using Light.LightEngine.Shell;
 using Light.Drawing;
 using VelraRio;
 using Light.Logic.Abstract;
-using VelraRio.EventManager;
 using VelraRio.Controls;
-using VelraRio.Graphics;
 using Light.Serialization;
 
 namespace Light.Logic

@@ -7,6 +7,8 @@ namespace Light.Logic
     {
         Orange,
 
-        Blue
+        Blue,
+
+        Photon
     }
 }

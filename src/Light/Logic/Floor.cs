@@ -2,8 +2,6 @@ using System;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Light.Drawing;
-using VelraRio.Managers;
-using VelraRio.Graphics;
 using Light.Logic.Abstract;
 
 namespace Light.Logic

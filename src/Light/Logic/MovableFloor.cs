@@ -1,7 +1,5 @@
-using VelraRio.Animation;
 using Light.Drawing;
 using Light.LightEngine.Shell;
-using Light.Localization;
 using Light.Logic.Abstract;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;

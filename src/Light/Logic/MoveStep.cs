@@ -2,6 +2,7 @@ using System;
 using Light.LightEngine.Logic;
 using Light.LightEngine.Shell;
 using Light.Serialization;
+using SerializableAttribute = Light.Serialization.SerializableAttribute;
 using Microsoft.Xna.Framework;
 
 namespace Light.Logic

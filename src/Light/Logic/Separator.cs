@@ -4,6 +4,7 @@ using Light.Drawing;
 using Light.Logic.Abstract;
 using Light.LightEngine.Shell;
 using Light.Serialization;
+using SerializableAttribute = Light.Serialization.SerializableAttribute;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 namespace Light.Logic

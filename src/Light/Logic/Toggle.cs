@@ -3,8 +3,6 @@ using Microsoft.Xna.Framework;
 using Light.LightEngine.Shell;
 using VelraRio;
 using Light.Logic.Abstract;
-using VelraRio.EventManager;
-using VelraRio.Graphics;
 using Light.Drawing;
 using VelraRio.Controls;
 using Light.Serialization;
@@ -109,7 +107,7 @@ namespace Light.Logic
 
           
 
-            Sound[Sound.switch_hover].Play(0.1f, 0.5f, 0);
+            Graphics.Sound[Sound.switch_hover].Play(0.1f, 0.5f, 0);
 
             this.visualizingTimer.Reset(400);
         }
@@ -136,7 +134,7 @@ namespace Light.Logic
                 item.progress.Set(item.position);
             }
 
-            Sound[Sound.switch_out].Play(0.1f, 0.5f, 0);
+            Graphics.Sound[Sound.switch_out].Play(0.1f, 0.5f, 0);
 
 
 

@@ -11,12 +11,11 @@ using Android.Views;
 using Android.Widget;
 using Light;
 using Light.API;
-using Light.Localization;
 using System;
 
 namespace Light.NativeUI
 {
-    [Activity(Label = "@string/user_support", Icon = "@drawable/icon", ParentActivity = typeof(Activity1))]
+    [Activity(Label = "@string/user_support", Icon = "@drawable/icon", ParentActivity = typeof(GameActivity))]
     public class FeedbackActivity : AppCompatActivity
     {
         protected override void OnCreate(Bundle savedInstanceState)

@@ -3,10 +3,8 @@ using VelraRio.Controls;
 using HttpClients;
 using Light.Controls;
 using Light.Drawing;
-using Light.LightEngine.Data;
 using Light.Logic;
 using Light.NativeUI;
-using Light.Resources;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Plugin.InAppBilling.Abstractions;
@@ -127,7 +125,7 @@ namespace Light.Pages
             }
             else if (result.Exception != null)
             {
-                var alert = new Android.Support.V7.App.AlertDialog.Builder(Activity1.MainActivity);
+                var alert = new Android.Support.V7.App.AlertDialog.Builder(GameActivity.MainActivity);
                 alert.SetTitle(LocalizedResources.ErrorOnPurchaseTitle.Localized);
 
                 if (result.Exception is InAppBillingPurchaseException)

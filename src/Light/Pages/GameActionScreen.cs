@@ -8,13 +8,13 @@ using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 
 using VelraRio;
-using VelraRio.Animations;
-using VelraRio.Animations.ParticleSystem;
 using VelraRio.Controls;
 
 using Light.Logic;
 using Light.Shared;
+using LocalStorage = Light.Shared.LocalStorage;
 using Light.Controls;
+using Light.DataServices;
 
 using Xml = System.Xml.Linq;
 
@@ -145,7 +145,7 @@ namespace Light.Pages
 			interruptPanel.OnAction += InterruptPanel_OnAction;
 
 			Task.Run (async() => {
-				return await Activity1.TrySync ();
+				return await GameActivity.TrySync ();
 			});
 		}
 

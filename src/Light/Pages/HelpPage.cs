@@ -5,9 +5,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 using VelraRio;
-using VelraRio.Drawing;
-using VelraRio.Drawing.Transitional;
-using VelraRio.Animations.ParticleSystem;
 using VelraRio.Controls;
 
 using Light.Logic;

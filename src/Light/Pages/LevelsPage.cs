@@ -9,14 +9,11 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 using VelraRio;
-using VelraRio.Animations;
-using VelraRio.Drawing;
-using VelraRio.Drawing.Transitional;
-using VelraRio.Animations.ParticleSystem;
 using VelraRio.Controls;
 
 using Light.Logic;
 using Light.Shared;
+using LocalStorage = Light.Shared.LocalStorage;
 
 using Light.Controls;
 

@@ -6,7 +6,6 @@ namespace Light.Pages
     using Microsoft.Xna.Framework.Audio;
     using Microsoft.Xna.Framework.Graphics;
 
-    using VelraRio.Controls.Storyboard;
 
     public class MainPage : Page
     {
@@ -95,7 +94,7 @@ namespace Light.Pages
 
         private async void Help_Click(object sender, InputEventArgs eventArgs)
         {
-            Activity1.StartFeedbackActivity();
+            GameActivity.StartFeedbackActivity();
         }
 
         private void About_Click(object sender, InputEventArgs eventArgs)

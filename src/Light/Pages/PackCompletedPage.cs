@@ -8,10 +8,6 @@ using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Media;
 
 using VelraRio;
-using VelraRio.Animations;
-using VelraRio.Drawing;
-using VelraRio.Drawing.Transitional;
-using VelraRio.Animations.ParticleSystem;
 using VelraRio.Controls;
 
 using Light.Logic;
@@ -104,7 +100,7 @@ namespace Light.Pages
 
 		async void RateButton_Click(object sender, InputEventArgs eventArgs)
 		{
-			Activity1.OpenStore ();
+			GameActivity.OpenStore ();
 		}
 
 		public override void OnNavigatedTo (Type navigatedFrom)

@@ -1,21 +1,13 @@
 using VelraRio;
-using VelraRio.Localization;
 using Light.Controls;
-using Light.Launchers;
 using Light.Shared.LocalStorage;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Graphics;
-using Microsoft.Xna.Framework.Storage;
 using Plugin.InAppBilling;
 using System;
 using System.Linq;
 using VelraRio.Controls;
-using Plugin.CurrentActivity;
-using Android.Media;
-using VelraRio.Controls.Storyboard;
-using VelraRio.Controls.Storyboard.Easings;
-using VelraRio.Primitives;
 
 namespace Light.Pages
 {
@@ -102,7 +94,7 @@ namespace Light.Pages
             for (int i = 0; i < LevelStructure.Packs.Count; i++)
             {
                 Pack pack = LevelStructure.Packs[i];
-                float levelCompleteness = Logic.GetPackCompleteness(pack);
+                float levelCompleteness = Shared.LocalStorage.Logic.GetPackCompleteness(pack);
                 ((PackButton)this.view.Items[i]).Percents = (float)Math.Round(levelCompleteness * 100);
 
                 if (pack.IsPaid)
@@ -118,7 +110,7 @@ namespace Light.Pages
             }
 
             int levelCount = LevelStructure.Packs.Values.Sum(x => x.LevelPaths.Count);
-            int completedLevelsCount = Logic.GetCompletedLevelsCount();
+            int completedLevelsCount = Shared.LocalStorage.Logic.GetCompletedLevelsCount();
             subTitle.Text = string.Format(LocalizedResources.LevelsCompletedSubTitle.Localized, completedLevelsCount, levelCount);
         }
 
@@ -146,7 +138,7 @@ namespace Light.Pages
             {
                 if (LevelStructure.Packs[index].IsPaid)
                 {
-                    if (Logic.GetPackCompleteness(LevelStructure.Packs[8]) >= 0.6 && !InAppPurchase.IsPaidLevelsWasBought)
+                    if (Shared.LocalStorage.Logic.GetPackCompleteness(LevelStructure.Packs[8]) >= 0.6 && !InAppPurchase.IsPaidLevelsWasBought)
                     {
                         ScreenManager.Navigate(typeof(FreePacksCompletedPage));
                     }

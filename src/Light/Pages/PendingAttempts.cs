@@ -1,7 +1,5 @@
 using VelraRio;
-using VelraRio.Content;
 using VelraRio.Controls;
-using VelraRio.Screens;
 
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
@@ -10,10 +8,8 @@ using Microsoft.Xna.Framework.Input.Touch;
 using System;
 using System.Diagnostics;
 
-using Screen = VelraRio.Screen;
 using Rectangle = Microsoft.Xna.Framework.Rectangle;
 using Microsoft.Xna.Framework.Media;
-using Light.Interfaces;
 
 namespace Light.Pages
 {

@@ -3,7 +3,6 @@ namespace Light.Pages
     using System;
     using VelraRio;
     using VelraRio.Controls;
-    using VelraRio.Primitives;
     using Microsoft.Xna.Framework;
     using Microsoft.Xna.Framework.Graphics;
 

@@ -1,7 +1,6 @@
 using System;
 using VelraRio;
 using VelraRio.Controls;
-using VelraRio.Primitives;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 

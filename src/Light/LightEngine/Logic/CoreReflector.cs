@@ -2,7 +2,6 @@ using Light.Logic;
 
 using System.Collections.Generic;
 
-using LanguageService;
 using Microsoft.Xna.Framework;
 
 namespace Light.LightEngine.Logic

@@ -3,8 +3,6 @@ using Light.LightEngine.Shell;
 using Light.Drawing;
 using VelraRio;
 using Light.LightEngine.Logic;
-using VelraRio.EventManager;
-using VelraRio.Graphics;
 using VelraRio.Controls;
 using Light.Serialization;
 

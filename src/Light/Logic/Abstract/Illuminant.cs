@@ -4,8 +4,6 @@ using Light.LightEngine.Shell;
 using Light.Drawing;
 using VelraRio;
 using Light.LightEngine.Logic;
-using VelraRio.Graphics;
-using VelraRio.EventManager;
 using VelraRio.Controls;
 using Light.Serialization;
 using Light.LightEngine;

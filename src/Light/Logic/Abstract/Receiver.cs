@@ -5,8 +5,6 @@ using Light.LightEngine.Shell;
 using Light.Drawing;
 using VelraRio;
 using Light.LightEngine.Logic;
-using VelraRio.Managers;
-using VelraRio.Graphics;
 using VelraRio.Controls;
 using Light.Serialization;
 using Light.Extensions;
@@ -93,7 +91,7 @@ namespace Light.Logic.Abstract
             {
                 if (Accumulation != prev_accumulation && Accumulation % 5 == 0 && volume <= 1 && volume >= 0)
                 {
-                    Sound[Sound.up].Play(0.3f, (float)volume, 0);
+                    Graphics.Sound[Sound.up].Play(0.3f, (float)volume, 0);
 
                     prev_accumulation = (float)Accumulation;
                 }

@@ -1,0 +1,76 @@
+// The game running in the test process: started once through MainClass, advanced frame by frame,
+// with a database file of its own. Taps go through VelraRio's InputController as touches.
+using System;
+using System.IO;
+using System.Reflection;
+using Light;
+using Microsoft.Xna.Framework;
+using VelraRio;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Light.Tests
+{
+	public static class GameFixture
+	{
+		static MainClass game;
+
+		public static MainClass Game
+		{
+			get
+			{
+				if (game == null)
+				{
+					Shared.LocalStorage.Logic.DatabasePath = Path.Combine(Path.GetTempPath(), "light-tests-" + Guid.NewGuid().ToString("N"), "light.db");
+					game = new MainClass();
+					game.RunOneFrame();
+				}
+				return game;
+			}
+		}
+
+		public static void Frames(int count = 1)
+		{
+			for (int i = 0; i < count; i++)
+				Game.RunOneFrame();
+		}
+
+		/// <summary>
+		/// Input reaches a screen's objects right after the screen's update, as in the game's frame.
+		/// </summary>
+		static void Input(string method, Point position)
+		{
+			ScreenManager.CurrentScreen.Update();
+			typeof(InputController).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Static)
+				.Invoke(null, new object[] { InputType.Sensor, position, 7 });
+		}
+
+		/// <summary>
+		/// A finger presses and lifts at a point of the window.
+		/// </summary>
+		public static void Tap(Vector2 position)
+		{
+			Input("DOWN", position.ToPoint());
+			Frames();
+			Input("UP", position.ToPoint());
+			Frames(2);
+		}
+
+		/// <summary>
+		/// Taps the middle of an object as the window shows it through the object's camera.
+		/// </summary>
+		public static void Tap(GraphicsObject target)
+		{
+			var box = target.Box;
+			var center = new Vector2(box.Center.X, box.Center.Y);
+			var camera = ((GameScreenComponent)target).Camera;
+			Tap(Vector2.Transform(center, camera.GetTransformation(VelraRio.Graphics.GraphicsDevice)));
+		}
+
+		public static T Field<T>(object owner, string name)
+		{
+			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+		}
+	}
+}

@@ -1,0 +1,51 @@
+using System.Linq;
+using Light.Pages;
+using Microsoft.Xna.Framework.Audio;
+using VelraRio;
+using VelraRio.Controls;
+using Xunit;
+
+namespace Light.Tests
+{
+	public class StartTests
+	{
+		[Fact]
+		public void GameStartsOnTheMainMenu()
+		{
+			var game = GameFixture.Game;
+			Assert.IsType<MainPage>(ScreenManager.CurrentScreen);
+			Assert.Equal("Play", GameFixture.Field<Light.Pages.RoundButton>(ScreenManager.CurrentScreen, "play").Label.Text);
+		}
+
+		[Fact]
+		public void ContentGivesEveryNameTheCodeAsks()
+		{
+			var game = GameFixture.Game;
+			Assert.All(Animations.list, name => Assert.True(VelraRio.Graphics.Animations.ContainsKey(name), name));
+			Assert.All(Atlases.list, name => Assert.True(VelraRio.Graphics.Atlases.ContainsKey(name), name));
+			Assert.All(Fonts.list, name => Assert.True(VelraRio.Graphics.Fonts.ContainsKey(name), name));
+			Assert.All(Sound.list, name => Assert.True(VelraRio.Graphics.Sound.ContainsKey(name), name));
+			Assert.True(VelraRio.Graphics.Regions.ContainsKey("CircleBlurredBrush"));
+			var items = VelraRio.Graphics.Animations.Values.SelectMany(x => x.Frames).SelectMany(x => x.Items).ToList();
+			Assert.All(items, item => Assert.Contains(VelraRio.Graphics.Regions[item.Name].currentAtlas, Atlases.list));
+			// Cyrillic texts need their glyphs in the fonts.
+			Assert.Contains('Ж', VelraRio.Graphics.Fonts[Fonts.OpenSans_Bold].Characters);
+		}
+
+		[Fact]
+		public void SoundButtonTogglesMasterVolume()
+		{
+			var game = GameFixture.Game;
+			ScreenManager.Navigate(typeof(MainPage));
+			var sound = GameFixture.Field<Button>(ScreenManager.CurrentScreen, "soundController");
+
+			GameFixture.Tap(sound);
+			Assert.Equal(Animations.SoundOffButton, sound.AnimationData.Name);
+			Assert.Equal(0f, SoundEffect.MasterVolume);
+
+			GameFixture.Tap(sound);
+			Assert.Equal(Animations.SoundOnButton, sound.AnimationData.Name);
+			Assert.Equal(1f, SoundEffect.MasterVolume);
+		}
+	}
+}
