@@ -30,6 +30,15 @@ namespace Light.Tests
 			}
 		}
 
+		/// <summary>
+		/// A new, empty database file for the saved progress.
+		/// </summary>
+		public static void FreshStorage()
+		{
+			var game = Game;
+			Shared.LocalStorage.Logic.DatabasePath = Path.Combine(Path.GetTempPath(), "light-tests-" + Guid.NewGuid().ToString("N"), "light.db");
+		}
+
 		public static void Frames(int count = 1)
 		{
 			for (int i = 0; i < count; i++)
@@ -58,14 +67,28 @@ namespace Light.Tests
 		}
 
 		/// <summary>
-		/// Taps the middle of an object as the window shows it through the object's camera.
+		/// A finger presses a point, stays for some frames, and lifts.
 		/// </summary>
-		public static void Tap(GraphicsObject target)
+		public static void Hold(Vector2 position, int frames)
+		{
+			Input("DOWN", position.ToPoint());
+			Frames(frames);
+			Input("UP", position.ToPoint());
+			Frames(2);
+		}
+
+		/// <summary>
+		/// The middle of an object as the window shows it through the object's camera.
+		/// </summary>
+		public static Vector2 OnScreen(GraphicsObject target)
 		{
 			var box = target.Box;
-			var center = new Vector2(box.Center.X, box.Center.Y);
-			var camera = ((GameScreenComponent)target).Camera;
-			Tap(Vector2.Transform(center, camera.GetTransformation(VelraRio.Graphics.GraphicsDevice)));
+			return Vector2.Transform(new Vector2(box.Center.X, box.Center.Y), target.Camera.GetTransformation(VelraRio.Graphics.GraphicsDevice));
+		}
+
+		public static void Tap(GraphicsObject target)
+		{
+			Tap(OnScreen(target));
 		}
 
 		public static T Field<T>(object owner, string name)

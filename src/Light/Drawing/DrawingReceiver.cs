@@ -34,7 +34,8 @@ namespace Light.Drawing
 
 		public static Dictionary<EnergyType, Color> FillColors = new Dictionary<EnergyType, Color>() {
 			{ EnergyType.Orange, new Color(238, 174, 50) },
-			{ EnergyType.Blue, new Color(74, 191, 255) }
+			{ EnergyType.Blue, new Color(74, 191, 255) },
+			{ EnergyType.Photon, new Color(255, 244, 214) }
 		};
 
 		protected ColorEasing colorEasing;

@@ -6,7 +6,8 @@
  * A level file is XML: <Level Width=".." Height=".."> holds an optional <Notice Rus=".." Eng=".."/>
  * and one element per world object, named by its class in Light.Logic. The object's attributes set
  * its [Deserializable] members (i and j first). Inside it, <Step> elements are its MoveSteps, a
- * <Door> of an Accumulator is one of its doors, and a <PortalExit> of a Portal is its exit.
+ * <Door> of an Accumulator is one of its doors, a <PortalExit> of a Portal is its exit, and an
+ * object inside a Floor (a Mirror) stands on that floor and moves with it.
  */
 using System;
 using System.Globalization;
@@ -51,13 +52,27 @@ namespace Light.Logic
 			{
 				var obj = Create(element);
 				world.AddObject(obj);
+				AddSteps(obj, element);
 
 				if (obj is Accumulator accumulator)
 					foreach (var doorElement in element.Elements("Door"))
+						world.AddObject(accumulator.AddDoor((Door)Create(doorElement)));
+
+				if (obj is Floor floor)
+					foreach (var movableElement in element.Elements().Where(x => x.Name != "Step"))
 					{
-						var door = accumulator.AddDoor((Door)Create(doorElement));
-						world.AddObject(door);
+						var movable = Create(movableElement);
+						movable.Index = floor.Index;
+						movable.AddInWorld(world);
+						floor.MovableElement = movable;
 					}
+
+				if (obj is Portal portal)
+				{
+					var exit = (PortalExit)world.AddObject(Create(element.Element("PortalExit")));
+					exit.Entrance = portal;
+					portal.Exit = exit;
+				}
 			}
 
 			var center = WorldObject.GetPosition(new Index { i = world.Height, j = world.Width }) / 2f;
@@ -72,18 +87,20 @@ namespace Light.Logic
 			var obj = (WorldObject)Activator.CreateInstance(type);
 			Deserialize(obj, element, "i", "j");
 			Deserialize(obj, element);
+			return obj;
+		}
 
+		/// <summary>
+		/// The object's MoveSteps, once it stands in the world that they move it in.
+		/// </summary>
+		static void AddSteps(WorldObject obj, XElement element)
+		{
 			foreach (var step in element.Elements("Step"))
 			{
 				var moveStep = new MoveStep();
 				Deserialize(moveStep, step);
 				obj.Steps.Add(moveStep);
 			}
-
-			if (obj is Portal portal && element.Element("PortalExit") != null)
-				Deserialize(portal.Exit, element.Element("PortalExit"));
-
-			return obj;
 		}
 
 		/// <summary>
