@@ -34,6 +34,7 @@ namespace Light
 				SupportedOrientations = DisplayOrientation.LandscapeLeft | DisplayOrientation.LandscapeRight
 			};
 			VelraRio.Graphics.GraphicsDeviceManager = graphics;
+			VelraRio.Window.SetBounds(new Rectangle(0, 0, graphics.PreferredBackBufferWidth, graphics.PreferredBackBufferHeight));
 			Content.RootDirectory = "Content";
 			IsMouseVisible = true;
 			Window.AllowUserResizing = true;

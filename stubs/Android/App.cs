@@ -130,11 +130,15 @@ namespace Android.App
 
 		public void SetContentView(View view) { this.view = view; }
 
+		/// <summary>The texts of every dialog shown, latest last.</summary>
+		public static readonly List<string> Shown = new List<string>();
+
 		public void Show()
 		{
 			if (view != null)
 				view.CollectTexts(texts);
-			Console.WriteLine("[dialog] " + string.Join(" | ", texts));
+			Shown.Add(string.Join(" | ", texts));
+			Console.WriteLine("[dialog] " + Shown[Shown.Count - 1]);
 		}
 
 		public void Dismiss() { Console.WriteLine("[dialog] closed"); }

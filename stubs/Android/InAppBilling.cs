@@ -32,7 +32,7 @@ namespace Plugin.InAppBilling
 	{
 		readonly List<InAppBillingPurchase> owned = new List<InAppBillingPurchase>();
 
-		/// <summary>Whether purchases go through; false on this device.</summary>
+		/// <summary>Whether purchases go through and stay owned; false on this device.</summary>
 		public bool IsPaid { get; set; }
 
 		public Task<bool> ConnectAsync() { return Task.FromResult(true); }
@@ -41,7 +41,7 @@ namespace Plugin.InAppBilling
 
 		public Task<IEnumerable<InAppBillingPurchase>> GetPurchasesAsync(ItemType itemType)
 		{
-			return Task.FromResult<IEnumerable<InAppBillingPurchase>>(owned.ToArray());
+			return Task.FromResult<IEnumerable<InAppBillingPurchase>>(IsPaid ? owned.ToArray() : new InAppBillingPurchase[0]);
 		}
 
 		public Task<InAppBillingPurchase> PurchaseAsync(string productId, ItemType itemType, string payload)

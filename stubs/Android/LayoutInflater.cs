@@ -28,7 +28,7 @@ namespace Android.App
 				.FirstOrDefault(f => f.IsLiteral && (int)f.GetRawConstantValue() == id)?.Name;
 		}
 
-		static int IdOf(string name)
+		public static int IdOf(string name)
 		{
 			var field = ResourceClass("Id")?.GetField(name);
 			return field == null ? 0 : (int)field.GetRawConstantValue();

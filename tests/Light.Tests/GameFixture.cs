@@ -1,8 +1,12 @@
-// The game running in the test process: started once through MainClass, advanced frame by frame,
-// with a database file of its own. Taps go through VelraRio's InputController as touches.
+// The game running in the test process: started once through MainClass on a thread of its own
+// (MonoGame draws from the thread that made the game), advanced frame by frame, with a database
+// file of its own. Taps go through VelraRio's InputController as touches.
 using System;
 using System.IO;
+using System.Collections.Concurrent;
 using System.Reflection;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using Light;
 using Microsoft.Xna.Framework;
 using VelraRio;
@@ -16,6 +20,11 @@ namespace Light.Tests
 	{
 		static MainClass game;
 
+		/// <summary>
+		/// The screen the game showed after its first frame.
+		/// </summary>
+		public static GameScreen FirstScreen { get; private set; }
+
 		public static MainClass Game
 		{
 			get
@@ -23,8 +32,17 @@ namespace Light.Tests
 				if (game == null)
 				{
 					Shared.LocalStorage.Logic.DatabasePath = Path.Combine(Path.GetTempPath(), "light-tests-" + Guid.NewGuid().ToString("N"), "light.db");
-					game = new MainClass();
-					game.RunOneFrame();
+					new Thread(() =>
+					{
+						foreach (var work in queue.GetConsumingEnumerable())
+							work();
+					}) { IsBackground = true }.Start();
+					OnGameThread(() =>
+					{
+						game = new MainClass();
+						game.RunOneFrame();
+						FirstScreen = ScreenManager.CurrentScreen;
+					});
 				}
 				return game;
 			}
@@ -39,10 +57,32 @@ namespace Light.Tests
 			Shared.LocalStorage.Logic.DatabasePath = Path.Combine(Path.GetTempPath(), "light-tests-" + Guid.NewGuid().ToString("N"), "light.db");
 		}
 
+		static readonly BlockingCollection<Action> queue = new BlockingCollection<Action>();
+
+		static void OnGameThread(Action action)
+		{
+			ExceptionDispatchInfo error = null;
+			using (var done = new ManualResetEventSlim())
+			{
+				queue.Add(() =>
+				{
+					try { action(); }
+					catch (Exception ex) { error = ExceptionDispatchInfo.Capture(ex); }
+					finally { done.Set(); }
+				});
+				done.Wait();
+			}
+			error?.Throw();
+		}
+
 		public static void Frames(int count = 1)
 		{
-			for (int i = 0; i < count; i++)
-				Game.RunOneFrame();
+			var game = Game;
+			OnGameThread(() =>
+			{
+				for (int i = 0; i < count; i++)
+					game.RunOneFrame();
+			});
 		}
 
 		/// <summary>

@@ -27,7 +27,7 @@ namespace Light.Tests
 			return Solutions.First(x => x.StartsWith(name)).Substring(name.Length);
 		}
 
-		static GameActionScreen Open(int pack, int level)
+		internal static GameActionScreen Open(int pack, int level)
 		{
 			var game = GameFixture.Game;
 			var screen = (GameActionScreen)ScreenManager.Navigate(typeof(GameActionScreen));
@@ -44,7 +44,7 @@ namespace Light.Tests
 		/// <summary>
 		/// Fills every lighthouse and buoy, as light would.
 		/// </summary>
-		static LevelCompletedPanel Complete(GameActionScreen screen)
+		internal static LevelCompletedPanel Complete(GameActionScreen screen)
 		{
 			foreach (var receiver in LevelOf(screen).world.grid.SelectMany(x => x).OfType<FinalReceiver>())
 				receiver.Accumulation = new Energy(receiver.MaxAccumulation.Value, receiver.TargetEnergy);

@@ -13,8 +13,8 @@ namespace Light.Tests
 		public void GameStartsOnTheMainMenu()
 		{
 			var game = GameFixture.Game;
-			Assert.IsType<MainPage>(ScreenManager.CurrentScreen);
-			Assert.Equal("Play", GameFixture.Field<Light.Pages.RoundButton>(ScreenManager.CurrentScreen, "play").Label.Text);
+			var menu = Assert.IsType<MainPage>(GameFixture.FirstScreen);
+			Assert.Equal("Play", GameFixture.Field<Light.Pages.RoundButton>(menu, "play").Label.Text);
 		}
 
 		[Fact]
