@@ -21,10 +21,24 @@ namespace Light
 			return id == null ? 0 : int.Parse(id);
 		}
 
+		static readonly object sync = new object();
+		static Task<AppIdentity> loading;
+
 		/// <summary>
-		/// The stored identity, or a new one from the web service, which is then stored.
+		/// The stored identity, or a new one from the web service, which is then stored. Callers
+		/// that ask while it is on its way share the one request.
 		/// </summary>
-		public static async Task<AppIdentity> GetIdentity()
+		public static Task<AppIdentity> GetIdentity()
+		{
+			lock (sync)
+			{
+				if (loading == null || loading.IsCompleted)
+					loading = Load();
+				return loading;
+			}
+		}
+
+		static async Task<AppIdentity> Load()
 		{
 			string token = Shared.LocalStorage.Logic.GetIdentity(IdentityType.Token);
 			if (token != null)

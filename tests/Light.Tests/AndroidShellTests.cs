@@ -30,6 +30,7 @@ namespace Light.Tests
 			var game = GameFixture.Game;
 			GameActivity.MainActivity = new GameActivity();
 			ScreenManager.Navigate(typeof(MainPage));
+			GameFixture.Frames(60);
 			GameFixture.Tap(GameFixture.Field<TextButton>(ScreenManager.CurrentScreen, "help"));
 			return Assert.IsType<FeedbackActivity>(Activity.Front);
 		}

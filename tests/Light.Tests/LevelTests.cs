@@ -58,7 +58,7 @@ namespace Light.Tests
 			GameFixture.FreshStorage();
 			var levels = (LevelsPage)ScreenManager.Navigate(typeof(LevelsPage));
 			levels.PackIndex = 0;
-			GameFixture.Frames(30);
+			GameFixture.Frames(60);
 			GameFixture.Tap(GameFixture.Field<System.Collections.Generic.List<LightbulbButton>>(levels, "buttons")[0]);
 			var screen = Assert.IsType<GameActionScreen>(ScreenManager.CurrentScreen);
 			GameFixture.Frames(60);
@@ -157,6 +157,19 @@ namespace Light.Tests
 			level.Update();
 			level.Update();
 			Assert.Equal(1, completed);
+		}
+
+		[Fact]
+		public void AttemptClockStopsWhileTheSessionIsSuspended()
+		{
+			var screen = Open(0, 1);
+			var clock = GameFixture.Field<System.Diagnostics.Stopwatch>(screen, "swatch");
+			Assert.True(clock.IsRunning);
+
+			Light.DataServices.Statistics.Suspend();
+			Assert.False(clock.IsRunning);
+			Light.DataServices.Statistics.Resume();
+			Assert.True(clock.IsRunning);
 		}
 
 		[Fact]

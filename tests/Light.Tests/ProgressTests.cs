@@ -15,7 +15,9 @@ namespace Light.Tests
 		static PacksPage OpenPacks()
 		{
 			ScreenManager.Navigate(typeof(MainPage));
+			GameFixture.Frames(60);
 			GameFixture.Tap(GameFixture.Field<Light.Pages.RoundButton>(ScreenManager.CurrentScreen, "play"));
+			GameFixture.Frames(60);
 			return Assert.IsType<PacksPage>(ScreenManager.CurrentScreen);
 		}
 

@@ -18,6 +18,7 @@ namespace Light.Tests
 		{
 			var game = GameFixture.Game;
 			var page = ScreenManager.Navigate(typeof(PacksPage));
+			GameFixture.Frames(60);
 			return GameFixture.Field<Light.Controls.FlipView>(page, "view").Items.Cast<PackButton>().ToArray();
 		}
 
