@@ -71,6 +71,7 @@ namespace Light.DataServices
 		{
 			try
 			{
+				// Called as the game starts: this makes the session of the run.
 				var session = CurrentSession;
 				var identity = await AppIdentification.GetIdentity();
 				await Server.SendStatistics(identity, BuildDocument());
