@@ -18,13 +18,6 @@ namespace Light.Tests
 {
 	public class AndroidShellTests
 	{
-		static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 100 && !condition(); i++)
-				Thread.Sleep(100);
-			Assert.True(condition());
-		}
-
 		static FeedbackActivity OpenFeedback()
 		{
 			var game = GameFixture.Game;
@@ -51,7 +44,7 @@ namespace Light.Tests
 				Assert.True(send.Enabled);
 
 				Terminal.Act("press sendButton");
-				WaitFor(() => Toast.Shown.LastOrDefault() == "Success");
+				GameFixture.WaitFor(() => Toast.Shown.LastOrDefault() == "Success");
 				var ticket = Assert.Single(service.Tickets);
 				Assert.Equal("player@mail.example", ticket["contacts"]);
 				Assert.Equal("Too dark", ticket["content"]);
@@ -78,7 +71,7 @@ namespace Light.Tests
 			Terminal.Act("type contactsTextView a");
 			Terminal.Act("type ticketContentTextView b");
 			Terminal.Act("press sendButton");
-			WaitFor(() => Toast.Shown.LastOrDefault() == "Error!");
+			GameFixture.WaitFor(() => Toast.Shown.LastOrDefault() == "Error!");
 			Terminal.Act("back");
 			Assert.True(feedback.IsFinishing);
 		}

@@ -131,6 +131,16 @@ namespace Light.Tests
 			Tap(OnScreen(target));
 		}
 
+		/// <summary>
+		/// Waits up to ten seconds for work that goes on off the test's thread.
+		/// </summary>
+		public static void WaitFor(Func<bool> condition)
+		{
+			for (int i = 0; i < 100 && !condition(); i++)
+				Thread.Sleep(100);
+			Assert.True(condition());
+		}
+
 		public static T Field<T>(object owner, string name)
 		{
 			return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);

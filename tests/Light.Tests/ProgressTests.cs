@@ -21,7 +21,7 @@ namespace Light.Tests
 			return Assert.IsType<PacksPage>(ScreenManager.CurrentScreen);
 		}
 
-		static PackButton[] Cubes(PacksPage page)
+		internal static PackButton[] Cubes(PacksPage page)
 		{
 			return GameFixture.Field<FlipView>(page, "view").Items.Cast<PackButton>().ToArray();
 		}

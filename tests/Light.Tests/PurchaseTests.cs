@@ -17,9 +17,9 @@ namespace Light.Tests
 		static PackButton[] OpenPacks()
 		{
 			var game = GameFixture.Game;
-			var page = ScreenManager.Navigate(typeof(PacksPage));
+			var page = (PacksPage)ScreenManager.Navigate(typeof(PacksPage));
 			GameFixture.Frames(60);
-			return GameFixture.Field<Light.Controls.FlipView>(page, "view").Items.Cast<PackButton>().ToArray();
+			return ProgressTests.Cubes(page);
 		}
 
 		static void CompleteFreePacks()
@@ -44,12 +44,9 @@ namespace Light.Tests
 				Assert.Contains("3", GameFixture.Field<TextBlock>(offer, "mainText_SecondLine").Text);
 
 				GameFixture.Tap(GameFixture.Field<StyledButton>(offer, "buy"));
-				for (int i = 0; i < 100 && service.Tickets.IsEmpty; i++)
-					System.Threading.Thread.Sleep(100);
+				GameFixture.WaitFor(() => !service.Tickets.IsEmpty);
 				Assert.Contains("BillingUnavailable", Assert.Single(service.Tickets)["content"]);
-				for (int i = 0; i < 50 && Dialog.Shown.LastOrDefault() != LocalizedResources.ErrorOnPurchaseTitle.Localized; i++)
-					System.Threading.Thread.Sleep(100);
-				Assert.Equal(LocalizedResources.ErrorOnPurchaseTitle.Localized, Dialog.Shown.Last());
+				GameFixture.WaitFor(() => Dialog.Shown.LastOrDefault() == LocalizedResources.ErrorOnPurchaseTitle.Localized);
 
 				GameFixture.Tap(GameFixture.Field<TextButton>(offer, "menu"));
 				Assert.IsType<PacksPage>(ScreenManager.CurrentScreen);

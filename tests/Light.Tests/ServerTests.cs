@@ -37,13 +37,6 @@ namespace Light.Tests
 			return service;
 		}
 
-		static void WaitFor(Func<bool> condition)
-		{
-			for (int i = 0; i < 100 && !condition(); i++)
-				Thread.Sleep(100);
-			Assert.True(condition());
-		}
-
 		[Fact]
 		public void StartRegistersTheInstallOnceAndSendsItsStatistics()
 		{
@@ -52,14 +45,14 @@ namespace Light.Tests
 			try
 			{
 				Task.Run(() => Statistics.SendAndForget());
-				WaitFor(() => service.Statistics.ContainsKey(1));
+				GameFixture.WaitFor(() => service.Statistics.ContainsKey(1));
 				Assert.Equal(1, AppIdentification.GetAppId());
 
 				var level = Storage.GetLevel(1, 0);
 				Storage.LevelCompleted(Storage.StartEmptyAttempt(Statistics.CurrentSession.Id, level.Id).Id, 30);
 				service.Statistics.Clear();
 				Task.Run(() => Statistics.SendAndForget());
-				WaitFor(() => service.Statistics.ContainsKey(1));
+				GameFixture.WaitFor(() => service.Statistics.ContainsKey(1));
 
 				Assert.Single(service.Tokens);
 				var stored = service.Statistics[1].Root;
