@@ -32,10 +32,18 @@ namespace Light.Tests
 				if (game == null)
 				{
 					Shared.LocalStorage.Logic.DatabasePath = Path.Combine(Path.GetTempPath(), "light-tests-" + Guid.NewGuid().ToString("N"), "light.db");
+					// While no work is queued, the thread runs what MonoGame asked of its UI thread, as its
+					// game loop would: a texture made on a test's thread waits for that.
+					var runQueued = (Action)Delegate.CreateDelegate(typeof(Action), typeof(Microsoft.Xna.Framework.Game).Assembly.GetType("Microsoft.Xna.Framework.Threading").GetMethod("Run", BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static));
 					new Thread(() =>
 					{
-						foreach (var work in queue.GetConsumingEnumerable())
-							work();
+						while (true)
+						{
+							if (queue.TryTake(out var work, 5))
+								work();
+							else
+								runQueued();
+						}
 					}) { IsBackground = true }.Start();
 					OnGameThread(() =>
 					{
