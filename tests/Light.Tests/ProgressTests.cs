@@ -62,9 +62,7 @@ namespace Light.Tests
 		[Fact]
 		public void PaidPackStaysLockedWithoutThePurchase()
 		{
-			GameFixture.FreshStorage();
-			for (int pack = 0; pack < 9; pack++)
-				Complete(pack, 0, 1, 2);
+			PurchaseTests.CompleteFreePacks();
 			var cubes = Cubes(OpenPacks());
 
 			Assert.True(cubes[8].IsPackOpened);

@@ -22,7 +22,7 @@ namespace Light.Tests
 			return ProgressTests.Cubes(page);
 		}
 
-		static void CompleteFreePacks()
+		internal static void CompleteFreePacks()
 		{
 			GameFixture.FreshStorage();
 			for (int pack = 0; pack < 9; pack++)
