@@ -3,6 +3,7 @@
  * (Content/Levels/Packs.xml): each pack's colour, whether it is paid, and its level paths.
  */
 using System;
+using System.Buffers.Binary;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
@@ -32,7 +33,7 @@ namespace Light
 			{
 				Index = index,
 				IsPaid = (bool?)x.Attribute("Paid") ?? false,
-				Color = new Color(uint.Parse(((string)x.Attribute("Color")).TrimStart('#'), NumberStyles.HexNumber) | 0xFF000000),
+				Color = new Color(BinaryPrimitives.ReverseEndianness(uint.Parse(((string)x.Attribute("Color")).TrimStart('#'), NumberStyles.HexNumber) << 8) | 0xFF000000),
 				LevelPaths = x.Elements("Level").Select(l => Path.Combine(Folder, (string)l.Attribute("Path"))).ToList()
 			}).ToDictionary(x => x.Index);
 		}

@@ -41,6 +41,7 @@ namespace Light.Tests
 
 			Assert.Equal(LevelStructure.Packs.Count, cubes.Length);
 			Assert.Equal("Pack 1", cubes[0].Title);
+			Assert.Equal(new Microsoft.Xna.Framework.Color(0xF2, 0xB1, 0x34), cubes[0].CubeColor);
 			Assert.Equal(33f, cubes[0].Percents);
 			Assert.True(cubes[0].IsPackOpened);
 			Assert.False(cubes[1].IsPackOpened);
