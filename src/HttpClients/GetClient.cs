@@ -17,14 +17,11 @@ namespace HttpClients
             try
             {
                 WebRequest request = WebRequest.Create(url);
-                var response = await request.GetResponseAsync();
+                using var response = await request.GetResponseAsync();
                 
-                Stream dataStream = response.GetResponseStream();
-                StreamReader reader = new StreamReader(dataStream);
+                using Stream dataStream = response.GetResponseStream();
+                using StreamReader reader = new StreamReader(dataStream);
                 string responseFromServer = reader.ReadToEnd();
-                
-                dataStream.Dispose();
-                reader.Dispose();
 
                 return responseFromServer;
             }
