@@ -105,6 +105,10 @@ namespace VelraRio
             {
                 this.Play();
             }
+            else
+            {
+                this.Stop();
+            }
         }
         public virtual float CurrentFrame
         {

@@ -329,7 +329,8 @@ namespace VelraRio
 
 		private static void AwakeEventHandlers(InputControllerEventArgs eventArgs)
 		{
-			foreach (var inputDelegate in Delegates[eventArgs.EventType])
+			// A copy, so a handler may subscribe or unsubscribe while the event is dispatched.
+			foreach (var inputDelegate in Delegates[eventArgs.EventType].ToArray())
 			{
 				// Checked before each handler, so the handler that set IsHandled finishes and only
 				// later handlers are skipped. Every Up handler still runs.

@@ -79,6 +79,10 @@ namespace VelraRio.Controls
 			base.Update ();
 			Text.Update ();
 
+			if (!IsEnabled) {
+				return;
+			}
+
 			if (IsDown && IsOver) {
 				CurrentFrame = 1;
 				return;

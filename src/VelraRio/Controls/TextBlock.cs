@@ -95,7 +95,7 @@ namespace VelraRio.Controls
 				size = SpriteFont.MeasureString (word);
 
 				float realWidth = size.X * real_scale.X * animated.Scale.X;
-				if (width + realWidth > MaxWidth) {
+				if (width * real_scale.X * animated.Scale.X + realWidth > MaxWidth) {
 					AnimationData.Height += size.Y;
 					width = 0;
 					lines.Add (new TextLine () { Text = line.Length > 0 ? line.Substring (0, line.Length - 1) : line });
@@ -114,15 +114,17 @@ namespace VelraRio.Controls
 			lines.Add (new TextLine () { Text = line.Length > 0 ? line.Substring (0, line.Length - 1) : line });
 			
 			float height = 0;
+			// Without a MaxWidth, lines align within the widest line.
+			float alignWidth = MaxWidth == float.MaxValue ? maxWidth * real_scale.X * animated.Scale.X : MaxWidth;
 			
 			foreach (TextLine line1 in lines) {
 				float width1 = SpriteFont.MeasureString (line1.Text).X;
 				if (TextAlignment == HorizontalAlignment.Left) {
 					line1.Position.X = 0;
 				} else if (TextAlignment == HorizontalAlignment.Right) {
-					line1.Position.X = (int)(MaxWidth - width1 * (real_scale.X * animated.Scale.X));
+					line1.Position.X = (int)(alignWidth - width1 * (real_scale.X * animated.Scale.X));
 				} else {
-					line1.Position.X = (int)(MaxWidth / 2 - width1 / 2 * (real_scale.X * animated.Scale.X));
+					line1.Position.X = (int)(alignWidth / 2 - width1 / 2 * (real_scale.X * animated.Scale.X));
 				}
 				line1.Position.Y = (int)height;
 				height += LineHeight * real_scale.Y * animated.Scale.Y;

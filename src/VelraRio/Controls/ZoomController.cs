@@ -219,7 +219,7 @@ namespace VelraRio.Controls
 			}
 
 			var distance = Vector2.Distance (finger1.CapturedPosition.ToVector2(), finger2.CapturedPosition.ToVector2());
-			Ratio = lastRatio * (distance / this.distance) * 1.3f;
+			Ratio = lastRatio * (distance / this.distance);
 
 			// No event invoke optimization.
 			if (Math.Round(distance, 1) == Math.Round(lastDistance, 1) || Ratio == 0) {
