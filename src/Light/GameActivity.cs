@@ -218,6 +218,9 @@ namespace Light
 			base.OnStart();
 			this.Window.DecorView.SystemUiVisibility =
 					(StatusBarVisibility)(SystemUiFlags.ImmersiveSticky | SystemUiFlags.LayoutFullscreen | SystemUiFlags.LayoutStable | SystemUiFlags.Fullscreen | SystemUiFlags.HideNavigation);
+
+			if (helper != null)
+				helper.Start ();
 		}
 
 		protected override void OnStop()

@@ -33,6 +33,8 @@ namespace GooglePlay.Services.Helpers
 			OnSignedIn?.Invoke(this, EventArgs.Empty);
 		}
 
+		public void Start() { }
+
 		public void Stop() { }
 
 		public void OnActivityResult(int requestCode, Result resultCode, Intent data) { }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 using Light.Controls;
+using Light.Drawing;
 using Light.Logic;
 using Light.Logic.Abstract;
 using Light.Pages;
@@ -105,13 +106,21 @@ namespace Light.Tests
 			Assert.Contains("Notice", used);
 		}
 
+		/// <summary>
+		/// The level of Data/AllKinds.xml, loaded in the game screen and not yet updated.
+		/// </summary>
+		static Level AllKinds()
+		{
+			var game = GameFixture.Game;
+			var level = LevelOf((GameActionScreen)ScreenManager.Navigate(typeof(GameActionScreen)));
+			level.Load(Path.Combine(AppContext.BaseDirectory, "Data", "AllKinds.xml"));
+			return level;
+		}
+
 		[Fact]
 		public void LoaderSetsEveryMemberKindAndLink()
 		{
-			var game = GameFixture.Game;
-			var screen = (GameActionScreen)ScreenManager.Navigate(typeof(GameActionScreen));
-			var level = LevelOf(screen);
-			level.Load(Path.Combine(AppContext.BaseDirectory, "Data", "AllKinds.xml"));
+			var level = AllKinds();
 			var world = level.world;
 			T At<T>(int i, int j) => Assert.IsType<T>(world.GetObject(j, i));
 
@@ -137,6 +146,55 @@ namespace Light.Tests
 			Assert.True(block.IsDynamic);
 			Assert.Equal(new[] { 100f, 250.5f }, block.Steps.Select(x => x.Delay));
 			Assert.Equal(new Index { i = 4, j = 1 }, block.Steps[1].Index);
+
+			// A receiver's fill eases from the colour it starts with, not from black.
+			var lighthouse = At<LightHouse>(0, 2);
+			lighthouse.Update();
+			var fill = ((IReceiverAnimation)lighthouse.sprite.targetSprite).FillColor;
+			Assert.True(fill.R + fill.G + fill.B > 300, fill.ToString());
+		}
+
+		[Fact]
+		public void ObjectsLeaveTheWorldWithTheirReflectorsAndComeBackWhole()
+		{
+			var world = AllKinds().world;
+			var bulb = world.GetObject(0, 0);
+			var bulbReflectors = bulb.reflectors.ToList();
+			world.RemoveObject(bulb);
+			Assert.Empty(bulbReflectors.Intersect(world.reflectors));
+
+			var lighthouse = world.GetObject(2, 0);
+			world.RemoveObject(lighthouse);
+			world.AddObject(lighthouse);
+			Assert.Equal(4, lighthouse.reflectors.Count);
+
+			// A dynamic block that loses its steps while its timer runs stays where it is.
+			var block = world.GetObject(0, 4);
+			block.Steps.Clear();
+			for (int i = 0; i < 30; i++)
+				block.Update();
+
+			// Rows cut off by a smaller height take their objects out of the world.
+			var removed = new System.Collections.Generic.List<IWorldObject>();
+			world.ObjectRemoved += removed.Add;
+			world.Height = 4;
+			Assert.Contains(block, removed);
+		}
+
+		[Fact]
+		public void HoveringAnAccumulatorShowsEachOfItsDoors()
+		{
+			var accumulator = (Accumulator)AllKinds().world.GetObject(0, 1);
+			void Hover(string method) => typeof(Accumulator).GetMethod(method, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(accumulator, new object[] { null, null });
+			Hover("Button_Over");
+			Assert.All(accumulator.Doors, door => Assert.True(((IPopingUp)door.sprite).Popup.IsPopup));
+			Hover("Button_Out");
+			Assert.All(accumulator.Doors, door => Assert.False(((IPopingUp)door.sprite).Popup.IsPopup));
+
+			accumulator.RemoveAllDoors();
+			Hover("Button_Over");
+			Assert.True(((IPopingUp)accumulator.sprite).Popup.IsPopup);
+			Hover("Button_Out");
 		}
 
 		[Fact]

@@ -33,6 +33,24 @@ namespace Light.Tests
 		}
 
 		[Fact]
+		public void PackListSizesItselfFromItsColumns()
+		{
+			var game = GameFixture.Game;
+			var view = new FlipView { ItemsPadding = new Microsoft.Xna.Framework.Vector2(7, 6) };
+			view.Items.Add(new MovieClip(Animations.Cube));
+			view.Items.Add(new MovieClip(Animations.Cube));
+			// One column: the size counts it.
+			Assert.Equal(50 + 100 + 7, view.Width);
+			Assert.Equal(2 * (100 + 6) + 10, view.Height);
+
+			// Items taller than the list: one column each, the first one too.
+			view = new FlipView { MaxHeight = 50 };
+			view.Items.Add(new MovieClip(Animations.Cube));
+			view.Items.Add(new MovieClip(Animations.Cube));
+			Assert.Equal(new[] { 50f, 150f }, view.Items.Select(x => x.Position.X));
+		}
+
+		[Fact]
 		public void PlayOpensThePacksWithTheirProgress()
 		{
 			GameFixture.FreshStorage();

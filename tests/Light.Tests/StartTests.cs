@@ -1,4 +1,6 @@
 using System.Linq;
+using System.Reflection;
+using Microsoft.Xna.Framework;
 using Light.Pages;
 using Microsoft.Xna.Framework.Audio;
 using VelraRio;
@@ -15,6 +17,22 @@ namespace Light.Tests
 			var game = GameFixture.Game;
 			var menu = Assert.IsType<MainPage>(GameFixture.FirstScreen);
 			Assert.Equal("Play", GameFixture.Field<Light.Pages.RoundButton>(menu, "play").Label.Text);
+		}
+
+		[Fact]
+		public void PlayButtonOutlineSettlesOnTheHoverColourAndBack()
+		{
+			var game = GameFixture.Game;
+			var play = GameFixture.Field<Light.Pages.RoundButton>(ScreenManager.Navigate(typeof(MainPage)), "play");
+			Color Outline(string handler)
+			{
+				typeof(Light.Pages.RoundButton).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(play, new object[] { null, null });
+				GameFixture.Frames(60);
+				return (Color)typeof(Light.Pages.RoundButton).GetProperty("color", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(play);
+			}
+			Assert.Equal(play.OutColor, Outline("RoundButton_Out"));
+			Assert.Equal(play.OverColor, Outline("RoundButton_Over"));
+			Assert.Equal(play.OutColor, Outline("RoundButton_Out"));
 		}
 
 		[Fact]

@@ -198,7 +198,9 @@ namespace Light.Controls
                 item.Position.X = currentX;
                 item.Position.Y = currentY;
 
-                if (item.Position.Y + item.Height + ItemsPadding.Y > MaxHeight)
+                if (previousItem == null)
+                    currentColumnWidth = item.Width + ItemsPadding.X;
+                else if (item.Position.Y + item.Height + ItemsPadding.Y > MaxHeight)
                 {
                     // The new column starts right of the previous item, plus the horizontal
                     // padding.
@@ -221,7 +223,12 @@ namespace Light.Controls
                 previousItem = item;
             }
 
-            // Sets the control's size from the finished layout.
+            // Sets the control's size from the finished layout, the last column included.
+            if (currentY > maxY)
+            {
+                maxY = currentY;
+            }
+
             AnimationData.Width = currentX + currentColumnWidth;
             AnimationData.Height = maxY + ScrollableLineHeight;
         }

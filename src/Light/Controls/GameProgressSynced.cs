@@ -74,6 +74,7 @@ namespace Light.Controls
 		void Move_Complete (Progress progress)
 		{
 			IsHidden = true;
+			background.Dispose();
 			Hidden(this, new EventArgs());
 		}
 

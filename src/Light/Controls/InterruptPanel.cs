@@ -33,6 +33,7 @@ namespace Light.Controls
 
 		protected void InvokeOnAction (InterruptPanelAction e)
 		{
+			Window.WindowsSizeChanged -= new Window.WindowsSizeChangedHandler (Window_WindowsSizeChanged);
 			OnAction (this, e);
 		}
 

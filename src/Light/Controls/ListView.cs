@@ -21,6 +21,9 @@ namespace Light.Controls
         {
             Items.CollectionChanged += Items_CollectionChanged;
             motionController = new MotionController();
+            motionController.Down += ListView_Down;
+            motionController.Move += ListView_Move;
+            motionController.Up += ListView_Up;
 
             container = new DisplayObject();
             AddChild(container);

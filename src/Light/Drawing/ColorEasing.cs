@@ -16,11 +16,15 @@ namespace Light.Drawing
         public ColorEasing()
         {
             Current = Color.White;
+            r = g = b = 255;
         }
 
         public ColorEasing(Color initialColor)
         {
             Current = initialColor;
+            r = initialColor.R;
+            g = initialColor.G;
+            b = initialColor.B;
         }
 
         public void Update()

@@ -55,7 +55,16 @@ namespace Light.Drawing
             
         }
 
-        public Vector2 Padding { get; set; }
+        private Vector2 padding;
+        public Vector2 Padding
+        {
+            get { return padding; }
+            set
+            {
+                padding = value;
+                UpdateView();
+            }
+        }
 
         public Color Color { get; set; }
 

@@ -25,6 +25,7 @@ namespace Light.Drawing
 			set
 			{
 				fillColor = value;
+				lighthouse_coloring.Color = fillColor;
 			}
 		}
 

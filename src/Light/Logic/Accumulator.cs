@@ -103,14 +103,16 @@ namespace Light.Logic
         protected override void Button_Over(object sender, InputEventArgs eventArgs)
         {
             base.Button_Over(sender, eventArgs);
-            ((IPopingUp)doors[0].sprite).Popup.IsPopup = true;
+            foreach (var door in doors)
+                ((IPopingUp)door.sprite).Popup.IsPopup = true;
             ((IPopingUp)this.sprite).Popup.IsPopup = true;
         }
 
         protected override void Button_Out(object sender, InputEventArgs eventArgs)
         {
             base.Button_Out(sender, eventArgs);
-            ((IPopingUp)doors[0].sprite).Popup.IsPopup = false;
+            foreach (var door in doors)
+                ((IPopingUp)door.sprite).Popup.IsPopup = false;
             ((IPopingUp)this.sprite).Popup.IsPopup = false;
         }
 

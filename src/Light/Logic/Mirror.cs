@@ -257,6 +257,7 @@ namespace Light.Logic
 
         public override void RemoveFromWorld()
         {
+            base.RemoveFromWorld();
             world.RemoveObject(reflector);
             foreach (Reflector border_reflector in mirror_reflectors)
             {

@@ -161,6 +161,8 @@ namespace Light.Logic
                         (obj as Tower).SendEnergy(energy);
                         isTransfered = true;
                     }
+                    else
+                        continue;
                 }
                 else
                 {
@@ -172,8 +174,8 @@ namespace Light.Logic
 
                 if (isTransfered)
                 {
-                    this.energyTransfers[i].amp = 9;
-                    this.energyTransfers[i].offset_step = 0.22f;
+                    this.energyTransfers[this.reciviers.IndexOf(obj)].amp = 9;
+                    this.energyTransfers[this.reciviers.IndexOf(obj)].offset_step = 0.22f;
                 }
             }
 

@@ -81,7 +81,7 @@ namespace Light.Pages
             this.b = this.targetColor.B - this.color.B;
             this.a = this.targetColor.A - this.color.A;
 
-            this.R = this.color.A;
+            this.R = this.color.R;
             this.G = this.color.G;
             this.B = this.color.B;
             this.A = this.color.A;
@@ -111,9 +111,11 @@ namespace Light.Pages
 
             color = new Color((int)R, (int)G, (int)B);
 
-            if (Math.Abs(R - targetColor.R) > r * t)
+            if (Vector4.Distance(new Vector4(R, G, B, A), targetColor.ToVector4() * 255) < new Vector4(r, g, b, a).Length() * t)
             {
                 color = new Color(targetColor.ToVector3());
+                R = targetColor.R; G = targetColor.G; B = targetColor.B; A = targetColor.A;
+                r = g = b = a = 0;
             }
 
             color *= A / 255f;

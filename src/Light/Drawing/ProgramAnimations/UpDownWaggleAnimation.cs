@@ -32,7 +32,7 @@ namespace Light.Drawing.ProgramAnimations
             angle += 0.04f;
 
             y_delta = MaxYDelta * (float)Math.Sin(angle);
-            x_delta = (float)Math.Cos(Math.Cos(angle));
+            x_delta = (float)Math.Cos(angle);
 
             sprite.Position.Y += y_delta;
             sprite.Position.X += x_delta;

@@ -124,7 +124,11 @@ namespace Light.LightEngine.Shell
                     }
                 else if (height > value)
                     for (int i = height - 1; i >= value; i--)
+                    {
+                        for (int j = width - 1; j >= 0; j--)
+                            this.RemoveObject(new Light.Logic.Index() { i = i, j = j });
                         grid.RemoveAt(i);
+                    }
 
                 height = value;
 

@@ -200,7 +200,7 @@ namespace Light.Logic.Abstract
         }
         public override void RemoveFromWorld()
         {
-            
+            base.RemoveFromWorld();
         }
 
         public override Vector2 Center

@@ -245,6 +245,7 @@ namespace Light.Logic.Abstract
 			if (isDynamic)
 			{
 				currentStep = 0;
+				timer.Stop();
 				if (Steps.Count == 0)
 					return;
 				Timer_TimeIsUp(timer);
@@ -328,6 +329,7 @@ namespace Light.Logic.Abstract
 		{
 			foreach (var reflector in reflectors)
 				world.RemoveObject(reflector);
+			reflectors.Clear();
 		}
 
 		protected virtual Reflector CreateReflector()
