@@ -27,8 +27,6 @@ namespace VelraRio
 		/// </summary>
 		public static string Create(string DataString)
 		{
-			string Hashed = string.Empty;
-
 			try
 			{
 				// Any exception becomes an empty string, so Check reports a match for an empty key

@@ -189,7 +189,7 @@ namespace VelraRio
                 angle = (float)theta - positivePlanetRotation;
 
                 if (angle < 0)
-                    angle = angle + (float)MathHelper.TwoPi;
+                    angle = angle + MathHelper.TwoPi;
 
                 
 
@@ -200,7 +200,7 @@ namespace VelraRio
                 {
                     position = new Vector2(OrbitAZoomCosCurrent * cosOfOurRotation - OrbitBZoomSinCurrent * sinOfOurRotation,
                         OrbitAZoomCosCurrent * sinOfOurRotation + OrbitBZoomSinCurrent * cosOfOurRotation),
-                    alpha = direction < 0 ? ((float)angle / (float)MathHelper.TwoPi):1-((float)angle / (float)MathHelper.TwoPi)
+                    alpha = direction < 0 ? (angle / MathHelper.TwoPi):1-(angle / MathHelper.TwoPi)
                 });
             }
 
@@ -212,7 +212,7 @@ namespace VelraRio
             angle = (float)end - positivePlanetRotation;
 
             if (angle < 0)
-                angle = angle + (float)MathHelper.TwoPi;
+                angle = angle + MathHelper.TwoPi;
 
             // The end point always takes the 1 - angle/2π form, whatever the direction, but as the
             // last point its alpha is never read by DrawPoints.
@@ -220,7 +220,7 @@ namespace VelraRio
             {
                 position = new Vector2(OrbitAZoomCosCurrent * cosOfOurRotation - OrbitBZoomSinCurrent * sinOfOurRotation,
                     OrbitAZoomCosCurrent * sinOfOurRotation + OrbitBZoomSinCurrent * cosOfOurRotation),
-                alpha = ((float)MathHelper.TwoPi - (float)angle) / (float)MathHelper.TwoPi
+                alpha = (MathHelper.TwoPi - angle) / MathHelper.TwoPi
             });
             return points;
         }

@@ -27,8 +27,8 @@ namespace Light.Drawing
 		{
 			points.Clear();
 
-			alpha = (float)Math.Min(Math.Max(MIN_WAVE_ALPHA, alpha), 1);
-			amp = (float)Math.Min(Math.Max(3, amp), 16);
+			alpha = Math.Min(Math.Max(MIN_WAVE_ALPHA, alpha), 1);
+			amp = Math.Min(Math.Max(3, amp), 16);
 
 			float rotation = (float)Math.Atan2(end.Y - start.Y, end.X - start.X);
 			float distance = Vector2.Distance(start, end);

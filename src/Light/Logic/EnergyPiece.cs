@@ -75,7 +75,7 @@ namespace Light.Logic
 		}
 
 		public void RemoveFromWorld(){
-			world.RemoveObject (this as CoreWorldObject);
+			world.RemoveObject (this);
 		}
 
 		public EnergyPiece(World world, Illuminant parent):base(){

@@ -75,7 +75,6 @@ namespace Light.NativeUI
             progress.Cancel();
             if (response.Error == null)
             {
-                var result = response.Result;
                 OnRequestComplete(true);
             }
             else OnRequestComplete(false);

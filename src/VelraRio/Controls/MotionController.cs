@@ -34,7 +34,7 @@ namespace VelraRio.Controls
 			StartPosition = startPosition;
 			CurrentPosition = currentPosition;
 
-			Delta = new Vector2 ((float)(currentPosition.X - startPosition.X), (float)(currentPosition.Y - startPosition.Y));
+			Delta = new Vector2 (currentPosition.X - startPosition.X, currentPosition.Y - startPosition.Y);
 			Id = id;
 		}
 	}
