@@ -22,7 +22,7 @@ namespace Light.NativeUI
             try
             {
                 var client = new HttpClients.PostClient(new Dictionary<string, object>() { { "app_id", AppIdentification.GetAppId() }, { "contacts", contacts }, { "content", ticket_content }, { "version_info", Strings.PLATFORM + ", " + Strings.APP_VERSION } });
-                return await client.DownloadStringAsync(new Uri(HOST + "createTicket", UriKind.Absolute));
+                return await client.DownloadStringAsync(new Uri(HOST + Methods.FEEDBACK, UriKind.Absolute));
             }
             catch(Exception ex)
             {

@@ -76,7 +76,7 @@ namespace Light.LightEngine.Logic
 				for (int i = 0; i < reflectors.Count; i++) {
 					if (current_reflector_id != reflectors [i].id && reflectors [i].IsActive) {
 						Vector2 itersection = Intersection.Get (reflectors [i].startCoordinates, reflectors [i].endCoordinates, startCoordinates, finalCoordinates);
-						if (itersection.X != float.MinValue) {
+						if (itersection.X != Intersection.NO_INTERSECTION) {
 							indexes.Add (i);
 							intersections.Add (itersection);
 						}

@@ -219,7 +219,7 @@ namespace Light.Logic.Abstract
 			}
 		}
 
-		public ProgressForVector2 progress = new ProgressForVector2(0.5f, 0.18f);
+		public ProgressForVector2 progress = new ProgressForVector2(MoveSpeed, 0.18f);
 		private bool isDynamic;
 		private Timer timer;
 		private int currentStep = -1;
