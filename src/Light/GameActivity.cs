@@ -193,16 +193,16 @@ namespace Light
 		{
 			if (keyCode == Keycode.Back)
 			{
-				__Back();
+				GoBack();
 			}
 			return true;
 		}
 		public override void OnBackPressed ()
 		{
-			__Back();
+			GoBack();
 		}
 
-		void __Back()
+		void GoBack()
 		{
 			if (ScreenManager.CurrentScreen.GetType() == typeof(Light.Pages.MainPage))
 			{

@@ -21,7 +21,7 @@ namespace VelraRio
         protected float _zoom;
         protected float _zoom_inversed;
 
-        //matrix Transport used in BatchSprint
+        //matrix Transform used in SpriteBatch
         public Matrix Transform;
 
         // Camera view
