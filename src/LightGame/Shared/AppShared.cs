@@ -204,8 +204,7 @@ namespace LightGame.Shared
 
 		public static RippleDrawable GetBackgroundDrawable()
 		{
-			RippleDrawable rip = new RippleDrawable(new Android.Content.Res.ColorStateList(new int[][] { new int[]{} }, new int[] { (int)Color.LightGray }), null, null);
-			return rip;
+			return new RippleDrawable(new Android.Content.Res.ColorStateList(new int[][] { new int[]{} }, new int[] { (int)Color.LightGray }), null, null);
 		}
 
 		async System.Threading.Tasks.Task HideProgressOverlay()
